@@ -206,6 +206,7 @@ namespace WELVAVEX.Operacion
         /// </summary>
         private void Record_Load_List()
         {
+            ColsList.Clear();
 
             foreach (DataRow Entity in _Data.Tables[0].Rows)
             {
@@ -296,8 +297,9 @@ namespace WELVAVEX.Operacion
                 if (V_Store.Execute())
                 {
                     V_Store.Data.TableName = "Consecutivo";
-                    // The result is kept in _Data under the name Consecutivo. Because Clear is not
-                    // called first, Tables[0] may still hold an earlier query's table.
+                    // The result is kept in _Data under the name Consecutivo. Clear runs first so
+                    // that an earlier call's Consecutivo table does not clash with this one.
+                    Clear();
                     _Data.Tables.Add(V_Store.Data);
                     // If the procedure returns no rows, Rows[0] throws and the catch block returns
                     // -1. A NULL value in that cell also throws, because it is read as Int32.
