@@ -8,7 +8,7 @@ namespace WELVAVEX.AccesoDatos
     /// </summary>
     public class Acceso_Generico
     {
-        public MySqlConnection Conexion { get; set; }
+        public MySqlConnection Conexion { get; }
         public Acceso_Generico(string pCadenaConexion)
         {
             Conexion = new MySqlConnection(pCadenaConexion);

@@ -28,15 +28,13 @@ namespace WELVAVEX.AccesoDatos
                 MySqlCommand V_Comando = new MySqlCommand(SpName, _Conexion);
                 V_Comando.CommandType = CommandType.StoredProcedure;
                 _Conexion.Open();
-                if (!ResultData)
-                {
-                    V_Comando.ExecuteNonQuery();
-                    return true;
-                }
                 Data = new DataTable();
                 using (MySqlDataReader V_Lector = V_Comando.ExecuteReader())
                 {
-                    Data.Load(V_Lector);
+                    if (ResultData)
+                    {
+                        Data.Load(V_Lector);
+                    }
                 }
                 return true;
             }
