@@ -96,7 +96,7 @@ namespace WELVAVEX.Operacion
                         // so callers cannot tell "not found" from an error by the return value
                         // alone.
                         Metodos.Save_Msg(this, "No se encontró el registro", "ListKey");
-                        MsgError = V_Query.MSG_Error;
+                        MsgError = "No se encontró el registro";
                         return false;
                     }
                 }
