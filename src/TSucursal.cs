@@ -30,7 +30,6 @@ namespace WELVAVEX.Operacion
         /// </summary>
         public bool ListKey()
         {
-            TRegSucursal V_Cols = new TRegSucursal();
             try
             {
                 TQuery V_Query = new TQuery(_Transaccion.Conexion);
@@ -120,7 +119,6 @@ namespace WELVAVEX.Operacion
         {
             try
             {
-                List<TRegSucursal> V_List = new List<TRegSucursal>();
                 TQuery V_Query = new TQuery(_Transaccion.Conexion);
                 V_Query.Selected(new TField("A", "Emp_Id"));
                 V_Query.Selected(new TField("A", "Suc_Id"));
