@@ -208,9 +208,7 @@ namespace WELVAVEX.Operacion
 
             foreach (DataRow Entity in _Data.Tables[0].Rows)
             {
-                TRegSucursal Temporal = new TRegSucursal();
-                Temporal = Record_Col(Entity);
-                ColsList.Add(Temporal);
+                ColsList.Add(Record_Col(Entity));
             }
         }
         /// <summary>
@@ -219,7 +217,6 @@ namespace WELVAVEX.Operacion
         /// </summary>
         private void Record_Load()
         {
-            Cols = new TRegSucursal();
             Cols = Record_Col(_Data.Tables[0].Rows[0]);
         }
         /// <summary>
